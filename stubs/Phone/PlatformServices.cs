@@ -1,7 +1,6 @@
 // Stand-in for the phone's Xamarin.Forms platform services: there is no screen, browser or timer
 // here, so main-thread calls run inline, sizes are plain text sizes and addresses are printed.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
