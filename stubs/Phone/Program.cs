@@ -19,12 +19,11 @@ namespace CalraNex.Phone
             {
                 var partes = linha.Trim().Split(new[] { ' ' }, 2);
                 var view = page.FindByName<object>(partes[0]);
-                var tap = (view as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
                 if (view is Entry entry)
                     entry.Text = partes.Length > 1 ? partes[1] : "";
                 else if (view is Button button)
                     ((IButtonController)button).SendClicked();
-                else if (tap != null)
+                else if ((view as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
                     tap.SendTapped((View)view);
                 else
                     Console.WriteLine("no view named " + partes[0]);
