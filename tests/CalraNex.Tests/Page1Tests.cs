@@ -152,7 +152,8 @@ namespace CalraNex.Tests
         }
 
         [Theory]
-        [InlineData(640, 1.8)]
+        [InlineData(640, 1.0)]
+        [InlineData(1000, 1.8)]
         [InlineData(3000, 2.6)]
         public void Report_ScalesFontsAndRowsWithTheFreeSpace(double altura, double escala)
         {
