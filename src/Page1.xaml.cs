@@ -229,8 +229,8 @@ namespace CalraNex
             var daysInt = int.Parse(textBoxHowMuchDays.Text);
             var hotelDouble = decimal.Parse(textBoxHotel.Text, NumberStyles.Currency);
             textBlockSubHotel.Text = (daysInt * hotelDouble).ToString();
-            var carHouble = decimal.Parse(textBoxCarRental.Text, NumberStyles.Currency);
-            textBlockSubTransport.Text = (daysInt * carHouble).ToString();
+            var carDouble = decimal.Parse(textBoxCarRental.Text, NumberStyles.Currency);
+            textBlockSubTransport.Text = (daysInt * carDouble).ToString();
             var mealsDouble = decimal.Parse(textBoxMeals.Text, NumberStyles.Currency);
             textBlockSubMeals.Text = (daysInt * mealsDouble).ToString();
             decimal daily1Double = 0;
@@ -254,7 +254,7 @@ namespace CalraNex
             // The grand total repeats the subtotal formulas rather than reading the labels. Change
             // both together. Example: tickets 500, one extra 50, 3 days at hotel 100, car 40 and
             // meals 30 give 500 + 50 + 300 + 120 + 90 = 1060.
-            var total = ticketsDouble + uniqueExpense1Double + uniqueExpense2Double + daysInt * hotelDouble + daysInt * carHouble +
+            var total = ticketsDouble + uniqueExpense1Double + uniqueExpense2Double + daysInt * hotelDouble + daysInt * carDouble +
                         daysInt * mealsDouble + daily1Double + daily2Double;
             textBlockTotal.Text = total.ToString();
             // Altera Paineis
