@@ -38,8 +38,8 @@ namespace CalraNex
             // Report fonts scale with the free vertical space between the last input field and the
             // main button bar: 1.0 when there is none, 1.8 when there is some, 2.6 above 250
             // units.
-            var centerOfInput = textBoxDailyExpense2.Y + textBoxDailyExpense2.Height + painelPrincipal.Spacing;
-            var distBottomOfInputToButtonPostar = painelBotoesPrincipal.Y - centerOfInput;
+            var bottomOfInput = textBoxDailyExpense2.Y + textBoxDailyExpense2.Height + painelPrincipal.Spacing;
+            var distBottomOfInputToButtonPostar = painelBotoesPrincipal.Y - bottomOfInput;
             var escalaDaFonteRelatorio = 1d;
             if (distBottomOfInputToButtonPostar>0)
             {
