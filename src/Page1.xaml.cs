@@ -24,8 +24,8 @@ namespace CalraNex
             imageHelp.GestureRecognizers.Add(tap);
             // The banner is inserted first in the header panel, so it sits above the XAML content
             // there.
-            var banner2 = new MyBanner();
-			painelCabecalho.Children.Insert(0, banner2); 
+            var banner = new MyBanner();
+			painelCabecalho.Children.Insert(0, banner); 
             	
 			// Permissions are checked once, when the page is built, before any share can be
 			// attempted.
