@@ -342,11 +342,10 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            // TryParse returns true on success, so "error" is true when the text is valid. Valid
-            // text turns black and invalid text turns red. The button handler reads that color as
-            // its validity flag.
-            bool error = decimal.TryParse(txt.Text, out valor);            
-            if (error)
+            // TryParse returns true on success: valid text turns black and invalid text turns red.
+            // The button handler reads that color as its validity flag.
+            bool valido = decimal.TryParse(txt.Text, out valor);            
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -360,8 +359,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);            
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);            
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -375,8 +374,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -392,8 +391,8 @@ namespace CalraNex
             int valor;
             // Days are checked as an integer, matching the int.Parse in the report step. A decimal
             // such as "2.5" turns the field red.
-            bool error = int.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = int.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -407,8 +406,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -422,8 +421,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -437,8 +436,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -452,8 +451,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
@@ -467,8 +466,8 @@ namespace CalraNex
         {
             var txt = (Entry)sender;
             decimal valor;
-            bool error = decimal.TryParse(txt.Text, out valor);
-            if (error)
+            bool valido = decimal.TryParse(txt.Text, out valor);
+            if (valido)
             {
                 txt.TextColor = Color.Black;
             }
