@@ -317,13 +317,12 @@ namespace CalraNex
             // shown again after sharing, whether or not sharing threw.
             painelBarraRelatorio.IsVisible = false;
 
-            var img = DependencyService.Get<IScreenshotManager>();
-            byte[] bytes = await img.CaptureAsync();
-            byte[] imgBytes = bytes;
+            var screenshotManager = DependencyService.Get<IScreenshotManager>();
+            byte[] bytes = await screenshotManager.CaptureAsync();
 
             try
             {
-                DependencyService.Get<IShare>().Share(imgBytes);
+                DependencyService.Get<IShare>().Share(bytes);
             }
             catch (Exception ex)
             {
