@@ -368,8 +368,8 @@ namespace CalraNex
                 txt.TextColor = Color.Red;
             }
         }
-        //Textbox Value of Other Expense (Unique)
-        private void textBoxValueOtherExpenseUnique_TextChanged(object sender, TextChangedEventArgs e)
+        //Textbox Value of Other Expense (Unique 2)
+        private void textBoxValueOtherExpenseUnique2_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (Entry)sender;
             decimal valor;
