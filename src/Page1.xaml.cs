@@ -324,7 +324,7 @@ namespace CalraNex
             {
                 DependencyService.Get<IShare>().Share(bytes);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any exception from Share is reported as no app to send to.
                 await DisplayAlert("Alert", "There is no App to Send", "Ok");
